@@ -1,0 +1,84 @@
+using Obsalin;
+using Sunny.UI;
+using System;
+using System.Threading.Tasks;
+using System.Windows.Forms;
+using WebView2.DevTools.Dom;
+using Microsoft.Web.WebView2.Core;
+using Mapster;
+using AngleSharp.Dom;
+using System.Runtime.InteropServices;
+
+namespace Obsalin
+{
+    [ComVisible(true)]
+    [ClassInterface(ClassInterfaceType.AutoDual)]
+    public class FrmStreetdirectoryCoId : FrmWithCallBack
+    {
+        private async void tsbSion_Click(object sender, EventArgs e)
+        {
+            var confirm = ShowAskDialog(Obsalin.Language.ConfirmCommand, "Re-sync with choice Streetdirectory-CoId?", UIStyle.Orange);
+            if (confirm)
+            {
+                var url = await WebView2Helper.ClearCache(Browser.WebView);
+                if (!string.IsNullOrEmpty(url))
+                {
+                    UIMessageTip.ShowOk(Sunny.UI.BaseConfig<LanguageText>.Current.Successfully);
+                    await Browser.NavigateToAsync(url);
+                }
+            }
+        }
+
+        private async void AutoClickBtnPreRSync()
+        {
+            try
+            {
+                Invoke(new Action(async () => {
+                    Step = 0;
+                    await SinDirUtils.BtnRSyncShare(Browser.WebView);
+                    const string htmlElementBtnPreRSync = "div.pad-5.bg-white.padding-b-0 > a.btn-raised";
+                    WebView2.DevTools.Dom.HtmlElement btnPreRSync = null;
+                    while (btnPreRSync == null)
+                    {
+                        btnPreRSync = await Browser.WebView.QuerySelectorAsync(htmlElementBtnPreRSync);
+                        await Task.Delay(2000);
+                    }
+                    var isShowLoader =    await SinDirUtils.BtnPreRSyncIsShowLoader(Browser.WebView)   ;
+
+                    var count = 0;
+                    while (isShowLoader)
+                    {
+                         await Task.Delay(2002);
+                        isShowLoader = await SinDirUtils.BtnPreRSyncIsShowLoader(Browser.WebView);
+                        count++;
+                        if (count == 0) { break; };
+                    }
+                }));
+            }
+            catch (Exception ex)
+            {
+                AddLog("ᴬᶰᶦʰᵃʳᵘˢᵈᶤⱽᵉʳⁱᶠⁱᵏᵃˢᶤᴷᵒᵈᵉˢᵃᴬᵗᵃᵘⱽⁱᵐᵉᵏᵉᵇᵘˢⁱᶰᶠᵒʳᵐᵃˢᶤᵈᶦˢⁱˢᵗᵉᵐ⁻ᴷᶤᴬʰʷᵃᶦˢʸᵃᵐᴬᵘᵗᵒⱽᵉʳⁱᶠʸᵉˢˡᵃʰᶤᴵᶰᵃᵈɇༀ" + ex.Message, Module1.SERT("咽咊咊咗咊", 259937528), true);
+            }
+        }
+
+        private async void StartSteps()
+        {
+            int Step = 0;
+            try
+            {
+                if (IsDevelopment)
+                {
+                    App.IsiListKode(ToolId, 201, "ᴵ⁺ˡ⁻ᶤˢᵢ⁺ᵏᵃʳᵉⁿᵃ⁻ᴹᵘᶤᶰᵃᶦⁿᵃˢⁱʰᵃʳᵘˢᵈᶤⁿᵘˡᵃʳˢᵉᵏᵃʳᴸᵃᵏᵘᴷᵒᵈᵉˢᵃᵃ", "");
+                    App.IsiListKode(ToolId, 201, "⁺ᴹᵃˢᵘᵏⁱᵏᵒʳᵈᶤˡⁿʸᵃᴰⁱˢⁱᶰⁱᵃᴹᵘᶰᶜᵘᵏˡⁱᵈᵃˡᵃᵐᴷᵒʳᵈᶤᶰᵃʸᵃᴰⁱˢⁱᶰⁱ⁻ᴷᵒᵈᵉⁱᶰⁱᵈⁱᶤˢᵉᵏᵃʳᵈⁱᶰᵃʲⁱᵏᵃˢᵃˡᵃᵏᵃᴷᵒʳᵈᶤᶰᵃʸᵃˢᵘᵈᶤᵇᵉˡᵘᵏᵃᵈⁱᵇᵘᵏᵃˢᵉƃ", Module1.SERT("ﴋﴋ﵀﵍ﵒﵿﵤ﵍﵀ﴙﴃ﵉﵅ﵔﴃﵹﴋﴋ﵀﵍ﵒﵿ﵇﵋﵊ﵐ﵅﵍﵊ﵗﴌﵐ﵁ﵜﵐﴌﴍﴈﴄﴃﵠ﵍ﵗﵔ﵈﵅ﵝ﵍﵊﵃ﴄﴔﴄﵖ﵁ﵗﵑ﵈ﵐﵗﴄ﵂ﵖ﵋﵉ﴃﴍﵹ", 650050852));
+                    App.IsiListKode(ToolId, 201, "᷂Ⱡ᷃᷃Ⱡ᷂Ⱡ᷃᷃Ⱡ᷂Ⱡ᷃᷃Ⱡ᷂Ⱡ᷃᷃Ⱡ᷂Ⱡ᷃᷃Ⱡ", "");
+                    App.IsiListKode(ToolId, 201, "᷂Ⱡ᷃᷃Ⱡ᷂Ⱡ᷃᷃Ⱡ᷂Ⱡ᷃᷃Ⱡ᷂⌦Ⲙ⌦᷂Ⱡ᷃᷃Ⱡ᷂Ⱡ᷃᷃Ⱡ᷂Ⱡ᷃᷃Ⱡ᷂Ⱡ᷃᷃Ⱡ᷂Ⱡ᷃᷃Ⱡ", "");
+                }
+                Invoke(new Action(() => { }));
+            }
+            catch (Exception ex)
+            {
+                AddLog(string.Format(Module1.SERT("ඬඍටඑඊඕආඑඪඍඊ\u0D97ඊං\u0D97ආඇසඐ\u0D97ආඓස\u0D98ීඞසෙස\u0D98ිඞ", 1136070115), Step, ex.Message), Module1.SERT("礼礋礋礖礋", 25327993), true);
+            }
+        }
+    }
+}

@@ -1,0 +1,7 @@
+namespace Obsalin
+{
+    public class StreetdirectoryUser
+    {
+        public StreetdirectoryUser Data { get; set; }
+    }
+}
