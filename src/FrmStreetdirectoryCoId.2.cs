@@ -54,6 +54,7 @@ namespace Obsalin
         {
             Session.IsStopScroll = true;
             Session.IsProcessing = false;
+            Session.LastProcess = "";
             Category.Enabled = true;
             LimitResults.Enabled = true;
             SaveToList.Enabled = true;

@@ -1,11 +1,11 @@
 using Obsalin;
 using Sunny.UI;
 using System;
+using System.Linq;
 using System.Threading.Tasks;
 using System.Windows.Forms;
 using WebView2.DevTools.Dom;
 using Microsoft.Web.WebView2.Core;
-using Mapster;
 using AngleSharp.Dom;
 using System.Runtime.InteropServices;
 
@@ -13,7 +13,7 @@ namespace Obsalin
 {
     [ComVisible(true)]
     [ClassInterface(ClassInterfaceType.AutoDual)]
-    public class FrmStreetdirectoryCoId : FrmWithCallBack
+    public partial class FrmStreetdirectoryCoId : FrmWithCallBack
     {
         private async void tsbSion_Click(object sender, EventArgs e)
         {
@@ -25,6 +25,7 @@ namespace Obsalin
                 {
                     UIMessageTip.ShowOk(Sunny.UI.BaseConfig<LanguageText>.Current.Successfully);
                     await Browser.NavigateToAsync(url);
+                    AutoClickBtnPreRSync();
                 }
             }
         }
@@ -73,7 +74,48 @@ namespace Obsalin
                     App.IsiListKode(ToolId, 201, "᷂Ⱡ᷃᷃Ⱡ᷂Ⱡ᷃᷃Ⱡ᷂Ⱡ᷃᷃Ⱡ᷂Ⱡ᷃᷃Ⱡ᷂Ⱡ᷃᷃Ⱡ", "");
                     App.IsiListKode(ToolId, 201, "᷂Ⱡ᷃᷃Ⱡ᷂Ⱡ᷃᷃Ⱡ᷂Ⱡ᷃᷃Ⱡ᷂⌦Ⲙ⌦᷂Ⱡ᷃᷃Ⱡ᷂Ⱡ᷃᷃Ⱡ᷂Ⱡ᷃᷃Ⱡ᷂Ⱡ᷃᷃Ⱡ᷂Ⱡ᷃᷃Ⱡ", "");
                 }
-                Invoke(new Action(() => { }));
+                Invoke(new Action(() =>
+                {
+                    BtnProses.Enabled = true;
+                    Progres.Maximum = Session.TargetLimit;
+                    Progres.Visible = true;
+                    if (Session.LastProcess == "S")
+                    {
+                        Session.Targets = Session.Targets.Skip(1).ToList();
+                        StepProgressBack();
+                    }
+                    else
+                    {
+                        Progres.Value = 0;
+                        Session.LastProcess = "S";
+                        WD.Navigate().GoToUrl(App.StartUrl);
+                    }
+                    while (Session.IsProcessing)
+                    {
+                        var page = WD.Url;
+                        if (Session.Targets.Count == 0)
+                        {
+                            Step = 1;
+                            GetList().Wait();
+                            Session.Targets = UrlTableList.Take(Session.TargetLimit - Progres.Value).Select(url => new LeadTarget { Url = url }).ToList();
+                        }
+                        while (Session.IsProcessing && Session.Targets.Count > 0)
+                        {
+                            Step = 2;
+                            Browser.OpenWindow(Session.Targets[0].Url);
+                            GetDetail();
+                            Session.Targets.RemoveAt(0);
+                            StepProgressBack();
+                        }
+                        if (Session.IsStopScroll || Progres.Value == Session.TargetLimit) break;
+                        Step = 3;
+                        ScrollAndNextPage();
+                        if (WD.Url == page) break;
+                    }
+                    Step = 4;
+                    SaveToDb();
+                    if (Session.IsProcessing) SetRunningUiState();
+                }));
             }
             catch (Exception ex)
             {

@@ -72,6 +72,7 @@ namespace Obsalin
 				SaveSession(false);
 				step = 6;
 				await Browser.InitDriver("");
+				StartSteps();
 			}
 			catch (Exception innerEx)
 			{

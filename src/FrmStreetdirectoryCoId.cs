@@ -115,6 +115,7 @@ namespace Obsalin
             // A missing address link leaves null here, with the same effect on the required check.
             AddressInfo = xpath_0000282B?.Text; //a.P9xTGR
 
+            PhoneInfo = "";
             //0x00002DA7
             //('a', None, '//span[($"'+self.PhoneInfoOne+'")]')
             IWebElement xpath_00002DA7 =
