@@ -58,7 +58,6 @@ namespace Obsalin
         protected override void OnFormClosed(FormClosedEventArgs e)
         {
             SaveSession(false);
-            WD?.Quit();
             base.OnFormClosed(e);
         }
 

@@ -87,6 +87,12 @@ namespace Obsalin.Shared.Components
             Driver.ExecuteCdpCommand("Network.setBlockedURLs", new Dictionary<string, object> { ["urls"] = FilterUrls });
         }
 
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing) Driver?.Quit();
+            base.Dispose(disposing);
+        }
+
         public Task NavigateToAsync(string url)
         {
             var done = new TaskCompletionSource<bool>();

@@ -1,0 +1,31 @@
+using Obsalin;
+using System.Linq;
+using System.Windows.Forms;
+using Xunit;
+
+public class ToolWindowTests : UiTest
+{
+    [Fact]
+    public void OpensFromMenuWithItsControlsAndHidesWaitingWithoutWebView2Runtime()
+    {
+        var tool = OpenTool();
+        Assert.Equal("Streetdirectory-CoId", tool.Text);
+        Assert.Equal("Start", Get<Button>(tool, "BtnProses").Text);
+        Assert.Equal("10", Get<TextBox>(tool, "LimitResults").Text);
+        Assert.Equal("Leads", Get<TreeView>(tool, "SaveToList").Nodes[0].Text);
+        Assert.Equal("Re-sync", Get<ToolStripItem>(tool, "tsbSion").Text);
+        Assert.Equal("Error", tool.Log.Datas.Single().Type);
+    }
+
+    [Fact]
+    public void ReSyncWithBrowserNotReadyChangesNothing()
+    {
+        var tool = OpenTool();
+        Form asked = null;
+        OnDialog(dialog => { asked = dialog; dialog.DialogResult = DialogResult.Yes; });
+        Get<ToolStripItem>(tool, "tsbSion").PerformClick();
+        WaitUntil(() => asked != null);
+        Assert.Null(tool.Browser.WebView.Source);
+        Assert.Single(tool.Log.Datas);
+    }
+}
