@@ -1,4 +1,6 @@
+using Newtonsoft.Json;
 using Obsalin;
+using Microsoft.Web.WebView2.Core;
 using System.Linq;
 using System.Windows.Forms;
 using Xunit;
@@ -27,5 +29,19 @@ public class ToolWindowTests : UiTest
         WaitUntil(() => asked != null);
         Assert.Null(tool.Browser.WebView.Source);
         Assert.Single(tool.Log.Datas);
+    }
+
+    [Fact]
+    public void DriverDoesNotLoadAnAddressThatAFilterUrlMatches()
+    {
+        var session = new AppSession("StreetdirectoryCoId", "", new AppSettings { FilterUrls = "*ads.js" });
+        var tool = OpenTool(JsonConvert.SerializeObject(session));
+        var start = tool.Browser.InitDriver("");
+        WaitUntil(() => start.IsCompleted);
+        tool.Browser.OpenWindow(Site + "detail1.html");
+        Assert.Equal("", tool.WD.Title);
+        tool.Browser.InitFilterUrl(new string[0], CoreWebView2WebResourceContext.All);
+        tool.Browser.OpenWindow(Site + "detail1.html");
+        Assert.Equal("ad", tool.WD.Title);
     }
 }
