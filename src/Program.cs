@@ -29,12 +29,18 @@ namespace Obsalin
 
         private void BtnStreetdirectoryCoId_Click(object sender, EventArgs e)
         {
-            new FrmStreetdirectoryCoId { FrmMenu = this, Account = Environment.UserName }.Show();
+            new FrmStreetdirectoryCoId { FrmMenu = this, Account = Environment.UserName }.Show(this);
         }
 
         public void Start(string account, string process)
         {
             LblRunning.Text += $"{account}: {process}\n";
+        }
+
+        protected override void OnFormClosed(FormClosedEventArgs e)
+        {
+            foreach (var form in OwnedForms) form.Close();
+            base.OnFormClosed(e);
         }
 
         #region Windows Form Designer generated code
