@@ -93,12 +93,14 @@ namespace Obsalin.Shared.Components
             base.Dispose(disposing);
         }
 
-        public Task NavigateToAsync(string url)
+        public async Task NavigateToAsync(string url)
         {
             var done = new TaskCompletionSource<bool>();
-            WebView.NavigationCompleted += (s, e) => done.TrySetResult(e.IsSuccess);
+            EventHandler<CoreWebView2NavigationCompletedEventArgs> completed = (s, e) => done.TrySetResult(e.IsSuccess);
+            WebView.NavigationCompleted += completed;
             WebView.CoreWebView2.Navigate(url);
-            return done.Task;
+            await done.Task;
+            WebView.NavigationCompleted -= completed;
         }
     }
 
