@@ -29,7 +29,6 @@ namespace Obsalin
         public string Stop { get; set; } = "Stop";
         public string Starting { get; set; } = "Starting";
         public string Successfully { get; set; } = "Successfully";
-        public string Saved { get; set; } = "Saved";
         public string SelectListBeforeStart { get; set; } = "Select a list before you start.";
         public string Options { get; set; } = "Options";
         public string Filters { get; set; } = "Filters";

@@ -61,12 +61,11 @@ namespace Obsalin
             base.OnFormClosed(e);
         }
 
-        public void SaveSession(bool isShowTip)
+        public void SaveSession(bool isForce)
         {
             Session.SetData(Result.Datas, Log.Datas);
             Directory.CreateDirectory(App.DataFolder);
             File.WriteAllText(SessionFile, JsonConvert.SerializeObject(Session, Formatting.Indented));
-            if (isShowTip) UIMessageTip.ShowOk(BaseConfig<LanguageText>.Current.Saved);
         }
 
         public void AddLog(string text, string type, bool isPrint)
