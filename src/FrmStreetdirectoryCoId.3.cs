@@ -34,7 +34,7 @@ namespace Obsalin
         {
             try
             {
-                Invoke(new Action(async () => {
+                await (Task)Invoke(new Func<Task>(async () => {
                     Step = 0;
                     await SinDirUtils.BtnRSyncShare(Browser.WebView);
                     const string htmlElementBtnPreRSync = "div.pad-5.bg-white.padding-b-0 > a.btn-raised";

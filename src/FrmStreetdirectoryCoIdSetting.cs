@@ -115,6 +115,7 @@ namespace Obsalin
                 if (IntervalDetailMin.Text == SERT("꾬", 2134421404)) IntervalDetailMin.Text = SERT("ᐯ", 616043550);
                 if (IntervalDetailMax.Text == SERT("ミ", 5124335)) IntervalDetailMax.Text = SERT("荐", 1739686757);
                 if (StringHelper.Right(FilterUrls.Text, 1) == SERT("檑", 1362062061)) FilterUrls.Text = StringHelper.Left(FilterUrls.Text, FilterUrls.Text.Length - 1);
+                foreach (var interval in new[] { IntervalListMin, IntervalListMax, IntervalNextPageMin, IntervalNextPageMax, IntervalDetailMin, IntervalDetailMax }) Convert.ToInt32(interval.Text);
 
                 step = 3;
 
@@ -129,11 +130,13 @@ namespace Obsalin
                 Session.Settings.IntervalDetailMax = Convert.ToInt32(IntervalDetailMax.Text);
                 Session.Settings.FilterUrls = FilterUrls.Text;
 
-                Session.LastUpdate = DateTime.Now;
+                Session.LastUpdate = DateTime.UtcNow;
             }
             catch (Exception ex)
             {
                 App.Debug(string.Format(SERT("⮳⮁⮖⮅⯀⮓⮅⮔⮔⮉⮎⮇⯀⮓⮔⮅⮐⯀⮛⯐⮝⯀⯚⯀⮛⯑⮝", 1334389728), step, ex.Message), SERT("片牠牨牡", 486437390));
+                DialogResult = DialogResult.None;
+                ShowWarningDialog(ex.Message);
             }
         }
 

@@ -2,6 +2,6 @@ namespace Obsalin
 {
     public class StreetdirectoryUser
     {
-        public StreetdirectoryUser Data { get; set; }
+        public StreetdirectoryUserData Data { get; set; }
     }
 }

@@ -42,6 +42,25 @@ public class OptionsTests : UiTest
     }
 
     [Fact]
+    public void OkWithAnIntervalThatIsNoNumberWarnsKeepsTheDialogOpenAndChangesNothing()
+    {
+        var tool = OpenTool();
+        Form warning = null;
+        var result = DialogResult.OK;
+        Options(tool, dialog =>
+        {
+            Get<TextBox>(dialog, "Username").Text = "ana";
+            Get<TextBox>(dialog, "IntervalDetailMax").Text = "x";
+            OnDialog(box => { warning = box; box.Close(); });
+            Get<Button>(dialog, "btnOK").PerformClick();
+            result = dialog.DialogResult;
+        });
+        Assert.NotNull(warning);
+        Assert.Equal(DialogResult.None, result);
+        Assert.Equal(new object[] { "", 5 }, new object[] { tool.Session.Settings.Username, tool.Session.Settings.IntervalDetailMax });
+    }
+
+    [Fact]
     public void ResetPutsTheDefaultsIntoTheFields()
     {
         var tool = OpenTool();
