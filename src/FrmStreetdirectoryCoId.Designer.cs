@@ -23,7 +23,7 @@ namespace Obsalin
         private UISymbolButton BtnOtherOptions;
         private ToolStrip BarActions;
         private ToolStripDropDownButton BtnActions;
-        private ToolStripMenuItem tsbSion;
+        private ToolStripMenuItem tsbReSync;
         private UISymbolButton BtnProses;
         private UISymbolButton BtnContinue;
         private UISymbolButton BtnExportToExcel;
@@ -54,7 +54,7 @@ namespace Obsalin
             this.BtnOtherOptions = new UISymbolButton();
             this.BarActions = new ToolStrip();
             this.BtnActions = new ToolStripDropDownButton();
-            this.tsbSion = new ToolStripMenuItem();
+            this.tsbReSync = new ToolStripMenuItem();
             this.BtnProses = new UISymbolButton();
             this.BtnContinue = new UISymbolButton();
             this.BtnExportToExcel = new UISymbolButton();
@@ -88,8 +88,8 @@ namespace Obsalin
             this.BtnRefreshList.Click += new System.EventHandler(this.BtnRefreshList_Click);
             this.BtnOtherOptions.Click += new System.EventHandler(this.BtnOtherOptions_Click);
             this.BarActions.Items.Add(this.BtnActions);
-            this.BtnActions.DropDownItems.Add(this.tsbSion);
-            this.tsbSion.Click += new System.EventHandler(this.tsbSion_Click);
+            this.BtnActions.DropDownItems.Add(this.tsbReSync);
+            this.tsbReSync.Click += new System.EventHandler(this.tsbReSync_Click);
             this.BtnProses.Click += new System.EventHandler(this.BtnProses_Click);
             this.BtnContinue.Visible = false;
             this.BtnExportToExcel.Visible = false;

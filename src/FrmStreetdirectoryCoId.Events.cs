@@ -34,7 +34,7 @@ namespace Obsalin
             IsLoadImages.Text = CT.IsLoadImages;
             BtnOtherOptions.Text = CT.Options;
             BtnActions.Text = CT.Actions;
-            tsbSion.Text = CT.ReSync;
+            tsbReSync.Text = CT.ReSync;
             BtnProses.Text = CT.Start;
             BtnContinue.Text = CT.Continue;
             BtnExportToExcel.Text = CT.ExportToExcel;

@@ -15,7 +15,7 @@ namespace Obsalin
     [ClassInterface(ClassInterfaceType.AutoDual)]
     public partial class FrmStreetdirectoryCoId : FrmWithCallBack
     {
-        private async void tsbSion_Click(object sender, EventArgs e)
+        private async void tsbReSync_Click(object sender, EventArgs e)
         {
             var confirm = ShowAskDialog(Obsalin.Language.ConfirmCommand, "Re-sync with choice Streetdirectory-CoId?", UIStyle.Orange);
             if (confirm)

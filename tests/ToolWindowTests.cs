@@ -15,7 +15,7 @@ public class ToolWindowTests : UiTest
         Assert.Equal("Start", Get<Button>(tool, "BtnProses").Text);
         Assert.Equal("10", Get<TextBox>(tool, "LimitResults").Text);
         Assert.Equal("Leads", Get<TreeView>(tool, "SaveToList").Nodes[0].Text);
-        Assert.Equal("Re-sync", Get<ToolStripItem>(tool, "tsbSion").Text);
+        Assert.Equal("Re-sync", Get<ToolStripItem>(tool, "tsbReSync").Text);
         Assert.Equal("Error", tool.Log.Datas.Single().Type);
     }
 
@@ -25,7 +25,7 @@ public class ToolWindowTests : UiTest
         var tool = OpenTool();
         Form asked = null;
         OnDialog(dialog => { asked = dialog; dialog.DialogResult = DialogResult.Yes; });
-        Get<ToolStripItem>(tool, "tsbSion").PerformClick();
+        Get<ToolStripItem>(tool, "tsbReSync").PerformClick();
         WaitUntil(() => asked != null);
         Assert.Null(tool.Browser.WebView.Source);
         Assert.Single(tool.Log.Datas);
