@@ -105,7 +105,7 @@ namespace Obsalin
 
         private void BtnProses_Click(object sender, EventArgs e)
         {
-            if (Session.IsProcessing) SetRunningUiState();
+            if (Session.IsProcessing) FinishProcess();
             else BtnStart_ClickAsync(sender, e);
         }
 

@@ -82,7 +82,7 @@ namespace Obsalin
                     if (Session.LastProcess == "S")
                     {
                         Session.Targets = Session.Targets.Skip(1).ToList();
-                        StepProgressBack();
+                        StepProgressBar();
                     }
                     else
                     {
@@ -105,7 +105,7 @@ namespace Obsalin
                             Browser.OpenWindow(Session.Targets[0].Url);
                             GetDetail();
                             Session.Targets.RemoveAt(0);
-                            StepProgressBack();
+                            StepProgressBar();
                         }
                         if (Session.IsStopScroll || Progres.Value == Session.TargetLimit) break;
                         Step = 3;
@@ -114,7 +114,7 @@ namespace Obsalin
                     }
                     Step = 4;
                     SaveToDb();
-                    if (Session.IsProcessing) SetRunningUiState();
+                    if (Session.IsProcessing) FinishProcess();
                 }));
             }
             catch (Exception ex)

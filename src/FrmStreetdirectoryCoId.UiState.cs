@@ -50,7 +50,7 @@ namespace Obsalin
         /// <summary>
         /// Fungsi selesai clear and close process
         /// </summary>
-        private void SetRunningUiState()
+        private void FinishProcess()
         {
             Session.IsStopScroll = true;
             Session.IsProcessing = false;
@@ -72,7 +72,7 @@ namespace Obsalin
             SaveSession(false);
         }
 
-        private void StepProgressBack()
+        private void StepProgressBar()
         {
             Progres.Value += 1;
         }
