@@ -32,32 +32,26 @@ namespace Obsalin
         public async void ScrollAndNextPage()
         {
             this.ScrollDown(0);
-            //0x001C4EF0
-            //('div', 'sg-row xfPkyP', None)
-            IWebElement xpath_001C4EF0 = this.WD.GetByJSPath("div", "sg-row xfPkyP");
-            DebugLog(ExceptionExtension.PathLine() + $"\n0x001C4EF0: {xpath_001C4EF0}");
+            IWebElement resultRow = this.WD.GetByJSPath("div", "sg-row xfPkyP");
+            DebugLog(ExceptionExtension.PathLine() + $"\n0x001C4EF0: {resultRow}");
             // Each scroll target is optional; when it is absent, its scroll and wait are skipped
             // rather than failing.
-            if (xpath_001C4EF0.IsNotNull())
+            if (resultRow.IsNotNull())
             { this.ScrollAtXPath("0x001C4EF0", null); this.WaitFor(2.5); }
 
-            //0x001C4F86
-            //('div', 'sg-col-inner', None)
-            IWebElement xpath_001C4F86 = this.WD.GetByJSPath("div", "sg-col-inner");
-            DebugLog(ExceptionExtension.PathLine() + $"\n0x001C4F86: {xpath_001C4F86}");
-            if (xpath_001C4F86.IsNotNull())
+            IWebElement resultColumn = this.WD.GetByJSPath("div", "sg-col-inner");
+            DebugLog(ExceptionExtension.PathLine() + $"\n0x001C4F86: {resultColumn}");
+            if (resultColumn.IsNotNull())
             { this.ScrollAtXPath("0x001C4F86", null); this.WaitFor(2.5); }
 
-            //0x001C4FEA
-            //('a', 'a-link-normal a-text-normal', None)
-            IWebElement xpath_001C4FEA = this.WD.GetByJSPath("a", "a-link-normal a-text-normal");
-            DebugLog(ExceptionExtension.PathLine() + $"\n0x001C4FEA: {xpath_001C4FEA}");
-            if (xpath_001C4FEA.IsNotNull())
+            IWebElement nextPageLink = this.WD.GetByJSPath("a", "a-link-normal a-text-normal");
+            DebugLog(ExceptionExtension.PathLine() + $"\n0x001C4FEA: {nextPageLink}");
+            if (nextPageLink.IsNotNull())
             {
                 // Rand.Next takes an exclusive upper bound, so this waits 2 to 4 units before the
                 // click.
                 this.WaitFor(Rand.Next(2, 5));
-                xpath_001C4FEA.Click(true);
+                nextPageLink.Click(true);
                 void PostAction()
                 {
                     // Rand.Next(1, 2) always returns 1, so this pause is fixed.
@@ -75,16 +69,14 @@ namespace Obsalin
         [DebuggerStepThrough()]
         public async Task GetList()
         {
-            //0x001C4F55
-            //('a', 'mapListingItem', None)
-            IList<IWebElement> xpath_001C4F55 = this.WD.FindElements(By.ClassName("mapListingItem"));
-            DebugLog(ExceptionExtension.PathLine() + $"\n0x001C4F55: {xpath_001C4F55.Count()}");
-            if (xpath_001C4F55.Any())
+            IList<IWebElement> listingItems = this.WD.FindElements(By.ClassName("mapListingItem"));
+            DebugLog(ExceptionExtension.PathLine() + $"\n0x001C4F55: {listingItems.Count()}");
+            if (listingItems.Any())
             {
                 // The list is cleared only when a new scan found listings. A page with no listings
                 // therefore leaves the previous links in place.
                 if (this.UrlTableList.IsNotNullOrEmpty()) { this.UrlTableList.Clear(); }
-                foreach (IWebElement item in xpath_001C4F55)
+                foreach (IWebElement item in listingItems)
                 {
                     this.UrlTableList.Add(item.GetAttribute("href"));
                 }
@@ -98,54 +90,44 @@ namespace Obsalin
         [DebuggerStepThrough()]
         public async void GetDetail()
         {
-            //0x00002708
-            //('h1', 'AevY7X', None)
-            IWebElement xpath_00002708 = this.WD.GetByJSPath("h1", "AevY7X");
-            DebugLog(ExceptionExtension.PathLine() + $"\n0x00002708: {xpath_00002708?.Text}");
+            IWebElement nameHeading = this.WD.GetByJSPath("h1", "AevY7X");
+            DebugLog(ExceptionExtension.PathLine() + $"\n0x00002708: {nameHeading?.Text}");
 
             // With no heading this stays null, which fails the name check below when
             // NameAddressPhoneRequired is set.
-            CompanyNameInfo = xpath_00002708?.Text; //h1.AevY7X
+            CompanyNameInfo = nameHeading?.Text; //h1.AevY7X
 
-            //0x0000282B
-            //('a', 'P9xTGR', None)
-            IWebElement xpath_0000282B = this.WD.GetByJSPath("a", "P9xTGR");
-            DebugLog(ExceptionExtension.PathLine() + $"\n0x0000282B: {xpath_0000282B?.Text}");
+            IWebElement addressLink = this.WD.GetByJSPath("a", "P9xTGR");
+            DebugLog(ExceptionExtension.PathLine() + $"\n0x0000282B: {addressLink?.Text}");
 
             // A missing address link leaves null here, with the same effect on the required check.
-            AddressInfo = xpath_0000282B?.Text; //a.P9xTGR
+            AddressInfo = addressLink?.Text; //a.P9xTGR
 
             PhoneInfo = "";
-            //0x00002DA7
-            //('a', None, '//span[($"'+self.PhoneInfoOne+'")]')
-            IWebElement xpath_00002DA7 =
-                this.WD.GetByXPathContains("a", $"{PhoneInfoOne.ToInsecure()}");
-            DebugLog(ExceptionExtension.PathLine() + $"\n0x00002DA7: {xpath_00002DA7}");
+            IWebElement phoneLinkOne =
+                this.WD.GetByXPathContains("a", PhoneInfoOne.ToInsecure());
+            DebugLog(ExceptionExtension.PathLine() + $"\n0x00002DA7: {phoneLinkOne}");
 
             // Phone patterns are tried in a fixed order and the first one that matches wins. The
             // later patterns are only queried when every earlier one found nothing.
-            if (xpath_00002DA7.IsNotNull())
-            { PhoneInfo = $"{xpath_00002DA7?.Text}".SanitizePhone(); }
+            if (phoneLinkOne.IsNotNull())
+            { PhoneInfo = phoneLinkOne.Text.SanitizePhone(); }
             else
             {
-                //0x00002E1B
-                //('a', None, '//span[contains(text(),"'+self.PhoneInfoTwo+'")]')
-                IWebElement xpath_00002E1B =
-                    this.WD.GetByXPathContains("a", $"{PhoneInfoTwo.ToInsecure()}");
-                DebugLog(ExceptionExtension.PathLine() + $"\n0x00002E1B: {xpath_00002E1B}");
+                IWebElement phoneLinkTwo =
+                    this.WD.GetByXPathContains("a", PhoneInfoTwo.ToInsecure());
+                DebugLog(ExceptionExtension.PathLine() + $"\n0x00002E1B: {phoneLinkTwo}");
 
-                if (xpath_00002E1B.IsNotNull())
-                { PhoneInfo = $"{xpath_00002E1B?.Text}".SanitizePhone(); }
+                if (phoneLinkTwo.IsNotNull())
+                { PhoneInfo = phoneLinkTwo.Text.SanitizePhone(); }
                 else
                 {
-                    //0x00002E9B
-                    //('a', None, '//span[contains(text(),"'+self.PhoneInfoThree+'")]')
-                    IWebElement xpath_00002E9B =
-                        this.WD.GetByXPathContains("a", $"{PhoneInfoThree.ToInsecure()}");
-                    DebugLog(ExceptionExtension.PathLine() + $"\n0x00002E9B: {xpath_00002E9B}");
+                    IWebElement phoneLinkThree =
+                        this.WD.GetByXPathContains("a", PhoneInfoThree.ToInsecure());
+                    DebugLog(ExceptionExtension.PathLine() + $"\n0x00002E9B: {phoneLinkThree}");
 
-                    if (xpath_00002E9B.IsNotNull())
-                    { PhoneInfo = $"{xpath_00002E9B?.Text}".SanitizePhone(); }
+                    if (phoneLinkThree.IsNotNull())
+                    { PhoneInfo = phoneLinkThree.Text.SanitizePhone(); }
                 }
             }
 
