@@ -76,7 +76,7 @@ namespace Obsalin
 			}
 			catch (Exception innerEx)
 			{
-				AddLog($"{string.Format("", step, innerEx.Message)}", "", true);
+				AddLog(string.Format("", step, innerEx.Message), "", true);
 			}
 		}
 	}

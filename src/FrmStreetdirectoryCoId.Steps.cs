@@ -17,13 +17,13 @@ namespace Obsalin
     {
         private async void tsbReSync_Click(object sender, EventArgs e)
         {
-            var confirm = ShowAskDialog(Obsalin.Language.ConfirmCommand, "Re-sync with choice Streetdirectory-CoId?", UIStyle.Orange);
+            var confirm = ShowAskDialog(Language.ConfirmCommand, "Re-sync with choice Streetdirectory-CoId?", UIStyle.Orange);
             if (confirm)
             {
                 var url = await WebView2Helper.ClearCache(Browser.WebView);
                 if (!string.IsNullOrEmpty(url))
                 {
-                    UIMessageTip.ShowOk(Sunny.UI.BaseConfig<LanguageText>.Current.Successfully);
+                    UIMessageTip.ShowOk(BaseConfig<LanguageText>.Current.Successfully);
                     await Browser.NavigateToAsync(url);
                     AutoClickBtnPreRSync();
                 }
@@ -44,12 +44,12 @@ namespace Obsalin
                         btnPreRSync = await Browser.WebView.QuerySelectorAsync(htmlElementBtnPreRSync);
                         await Task.Delay(2000);
                     }
-                    var isShowLoader =    await SinDirUtils.BtnPreRSyncIsShowLoader(Browser.WebView)   ;
+                    var isShowLoader = await SinDirUtils.BtnPreRSyncIsShowLoader(Browser.WebView);
 
                     var count = 0;
                     while (isShowLoader)
                     {
-                         await Task.Delay(2002);
+                        await Task.Delay(2002);
                         isShowLoader = await SinDirUtils.BtnPreRSyncIsShowLoader(Browser.WebView);
                         count++;
                         if (count == 0) { break; };
@@ -64,7 +64,7 @@ namespace Obsalin
 
         private async void StartSteps()
         {
-            int Step = 0;
+            int step = 0;
             try
             {
                 if (IsDevelopment)
@@ -95,31 +95,31 @@ namespace Obsalin
                         var page = WD.Url;
                         if (Session.Targets.Count == 0)
                         {
-                            Step = 1;
+                            step = 1;
                             GetList().Wait();
                             Session.Targets = UrlTableList.Take(Session.TargetLimit - Progres.Value).Select(url => new LeadTarget { Url = url }).ToList();
                         }
                         while (Session.IsProcessing && Session.Targets.Count > 0)
                         {
-                            Step = 2;
+                            step = 2;
                             Browser.OpenWindow(Session.Targets[0].Url);
                             GetDetail();
                             Session.Targets.RemoveAt(0);
                             StepProgressBar();
                         }
                         if (Session.IsStopScroll || Progres.Value == Session.TargetLimit) break;
-                        Step = 3;
+                        step = 3;
                         ScrollAndNextPage();
                         if (WD.Url == page) break;
                     }
-                    Step = 4;
+                    step = 4;
                     SaveToDb();
                     if (Session.IsProcessing) FinishProcess();
                 }));
             }
             catch (Exception ex)
             {
-                AddLog(string.Format(Module1.SERT("ඬඍටඑඊඕආඑඪඍඊ\u0D97ඊං\u0D97ආඇසඐ\u0D97ආඓස\u0D98ීඞසෙස\u0D98ිඞ", 1136070115), Step, ex.Message), Module1.SERT("礼礋礋礖礋", 25327993), true);
+                AddLog(string.Format(Module1.SERT("ඬඍටඑඊඕආඑඪඍඊ\u0D97ඊං\u0D97ආඇසඐ\u0D97ආඓස\u0D98ීඞසෙස\u0D98ිඞ", 1136070115), step, ex.Message), Module1.SERT("礼礋礋礖礋", 25327993), true);
             }
         }
     }
