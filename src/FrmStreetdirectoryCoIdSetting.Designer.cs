@@ -30,17 +30,17 @@ namespace Obsalin
             this.LblInterval = new UILabel();
             this.LblIntervalList = new UILabel();
             this.IntervalListMin = new UITextBox();
-            this.uiLabel11 = new UILabel();
+            this.LblDash1 = new UILabel();
             this.IntervalListMax = new UITextBox();
             this.LblSecond1 = new UILabel();
             this.LblIntervalNextPage = new UILabel();
             this.IntervalNextPageMin = new UITextBox();
-            this.uiLabel7 = new UILabel();
+            this.LblDash2 = new UILabel();
             this.IntervalNextPageMax = new UITextBox();
             this.LblSecond2 = new UILabel();
             this.LblIntervalDetail = new UILabel();
             this.IntervalDetailMin = new UITextBox();
-            this.uiLabel1 = new UILabel();
+            this.LblDash3 = new UILabel();
             this.IntervalDetailMax = new UITextBox();
             this.LblSecond3 = new UILabel();
             this.BtnReset = new UISymbolButton();
@@ -63,9 +63,9 @@ namespace Obsalin
                 this.LblLogin, this.LblUsername, this.Username, this.LblPassword, this.Password,
                 this.LblOptions, this.IsSaveOnlyHasPhone, this.LblPhoneFormat, this.PhoneFormat,
                 this.LblFilterPhoneInitial, this.FilterPhoneInitial, this.FilterPhoneInitialInfo, this.LblInterval,
-                this.LblIntervalList, this.IntervalListMin, this.uiLabel11, this.IntervalListMax, this.LblSecond1,
-                this.LblIntervalNextPage, this.IntervalNextPageMin, this.uiLabel7, this.IntervalNextPageMax, this.LblSecond2,
-                this.LblIntervalDetail, this.IntervalDetailMin, this.uiLabel1, this.IntervalDetailMax, this.LblSecond3,
+                this.LblIntervalList, this.IntervalListMin, this.LblDash1, this.IntervalListMax, this.LblSecond1,
+                this.LblIntervalNextPage, this.IntervalNextPageMin, this.LblDash2, this.IntervalNextPageMax, this.LblSecond2,
+                this.LblIntervalDetail, this.IntervalDetailMin, this.LblDash3, this.IntervalDetailMax, this.LblSecond3,
                 this.BtnReset });
             this.PnlOptions.SetFlowBreak(this.LblLogin, true);
             this.PnlOptions.SetFlowBreak(this.Username, true);
@@ -88,13 +88,13 @@ namespace Obsalin
             this.LblFilterPhoneInitial.Text = "Phone initials";
             this.FilterPhoneInitial.TextChanged += new System.EventHandler(this.FilterPhoneInitial_TextChanged);
             this.IntervalListMin.Width = 40;
-            this.uiLabel11.Text = "-";
+            this.LblDash1.Text = "-";
             this.IntervalListMax.Width = 40;
             this.IntervalNextPageMin.Width = 40;
-            this.uiLabel7.Text = "-";
+            this.LblDash2.Text = "-";
             this.IntervalNextPageMax.Width = 40;
             this.IntervalDetailMin.Width = 40;
-            this.uiLabel1.Text = "-";
+            this.LblDash3.Text = "-";
             this.IntervalDetailMax.Width = 40;
             this.BtnReset.Click += new System.EventHandler(this.BtnReset_Click);
             this.LblFilterUrls.Dock = DockStyle.Top;
